@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 public sealed partial class AboutForm : Form
@@ -47,5 +49,35 @@ public sealed partial class AboutForm : Form
 			this.components.Dispose();
 		}
 		base.Dispose(disposing);
+	}
+
+	private void LoadInfo()
+	{
+		this.label1.Text = Application.ProductName;
+		this.label5.Text = Application.ProductVersion;
+		this.label6.Text = Application.CompanyName;
+		this.label7.Text = this.mainForm.HotkeyText();
+		this.pictureBox1.Image = this.mainForm.Icon.ToBitmap();
+	}
+
+	private void button1_Click(object sender, EventArgs e)
+	{
+		this.Close();
+	}
+
+	private void button2_Click(object sender, EventArgs e)
+	{
+		this.mainForm.ShowSettings();
+		this.Close();
+	}
+
+	private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		new InfoForm(this.mainForm).Show(this.mainForm);
+	}
+
+	private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		Process.Start(this.mainForm.DataFolder);
 	}
 }

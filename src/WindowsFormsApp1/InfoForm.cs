@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -34,5 +35,21 @@ public sealed partial class InfoForm : Form
 			this.components.Dispose();
 		}
 		base.Dispose(disposing);
+	}
+
+	private void button1_Click(object sender, EventArgs e)
+	{
+		this.mainForm.GetSettings().HideFirstRunMessage = true;
+		this.Close();
+	}
+
+	private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.mainForm.ShowSettings();
+	}
+
+	private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.mainForm.ShowAbout();
 	}
 }

@@ -40,7 +40,7 @@ internal static class StringResolver
 			{
 				Assembly assembly = Assembly.GetExecutingAssembly();
 				hexMode = false;
-				reader = new BinaryReader(assembly.GetManifestResourceStream("\u200A\u2007\u2003\u2005\u2005\u2005\u200A\u2005\u2001\u200A\u2005\u2008\u2000\u2002"));
+				reader = new BinaryReader(assembly.GetManifestResourceStream("PopupPad.Strings"));
 				short header = (short)(reader.ReadInt16() ^ 18983);
 				if (header == 0)
 				{

@@ -1,0 +1,87 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+public sealed partial class MainForm
+{
+	private void InitializeComponent()
+	{
+		this.components = new Container();
+		this.notifyIcon = new NotifyIcon(this.components);
+		this.trayMenu = new ContextMenuStrip(this.components);
+		this.trayMenuItem1 = new ToolStripMenuItem("Show/Hide", null, this.toolStripButton4_Click);
+		this.trayMenuItem2 = new ToolStripMenuItem("Exit", null, this.toolStripButton13_Click);
+		this.toolStrip = new ToolStrip();
+		this.toolStripButton1 = new ToolStripButton("New tab", null, this.toolStripButton1_Click);
+		this.toolStripButton2 = new ToolStripButton("Close tab", null, this.toolStripButton2_Click);
+		this.toolStripButton3 = new ToolStripButton("Save", null, this.toolStripButton3_Click);
+		this.toolStripButton4 = new ToolStripButton("Hide", null, this.toolStripButton4_Click);
+		this.toolStripSeparator1 = new ToolStripSeparator();
+		this.toolStripButton5 = new ToolStripButton("Cut", null, this.toolStripButton5_Click);
+		this.toolStripButton6 = new ToolStripButton("Copy", null, this.toolStripButton6_Click);
+		this.toolStripButton7 = new ToolStripButton("Paste", null, this.toolStripButton7_Click);
+		this.toolStripButton8 = new ToolStripButton("Undo", null, this.toolStripButton8_Click);
+		this.toolStripSeparator2 = new ToolStripSeparator();
+		this.toolStripButton9 = new ToolStripButton("Font...", null, this.toolStripButton9_Click);
+		this.toolStripSeparator3 = new ToolStripSeparator();
+		this.toolStripMenuItem1 = new ToolStripMenuItem("Text colour...", null, this.toolStripMenuItem1_Click);
+		this.toolStripMenuItem2 = new ToolStripMenuItem("Back colour...", null, this.toolStripMenuItem2_Click);
+		this.toolStripDropDownButton1 = new ToolStripDropDownButton("Colour", null, this.toolStripMenuItem1, this.toolStripMenuItem2);
+		this.toolStripMenuItem3 = new ToolStripMenuItem("Settings...", null, this.toolStripMenuItem3_Click);
+		this.toolStripMenuItem4 = new ToolStripMenuItem("About...", null, this.toolStripMenuItem4_Click);
+		this.toolStripDropDownButton2 = new ToolStripDropDownButton("PopupPad", null, this.toolStripMenuItem3, this.toolStripMenuItem4);
+		this.toolStripSeparator4 = new ToolStripSeparator();
+		this.toolStripButton10 = new ToolStripButton("Bold", null, this.toolStripButton10_Click);
+		this.toolStripButton11 = new ToolStripButton("Italic", null, this.toolStripButton11_Click);
+		this.toolStripSeparator5 = new ToolStripSeparator();
+		this.toolStripButton12 = new ToolStripButton("Always on top", null, this.toolStripButton12_Click);
+		this.toolStripButton13 = new ToolStripButton("Exit", null, this.toolStripButton13_Click);
+		this.timer1 = new Timer(this.components);
+		this.timer2 = new Timer(this.components);
+		this.tabMenu = new ContextMenuStrip(this.components);
+		this.tabMenuItem1 = new ToolStripMenuItem("New tab", null, this.toolStripButton1_Click);
+		this.tabMenuItem2 = new ToolStripMenuItem("Close tab", null, this.tabMenuItem2_Click);
+		this.tabMenuSeparator1 = new ToolStripSeparator();
+		this.tabMenuItem3 = new ToolStripMenuItem("Font...", null, this.tabMenuItem3_Click);
+		this.tabMenuItem4 = new ToolStripMenuItem("Text colour...", null, this.tabMenuItem4_Click);
+		this.tabMenuItem5 = new ToolStripMenuItem("Back colour...", null, this.tabMenuItem5_Click);
+		this.tabMenuSeparator2 = new ToolStripSeparator();
+		this.tabMenuItem6 = new ToolStripMenuItem("Close other tabs", null, this.tabMenuItem6_Click);
+		this.tabControl = new PadTabControl();
+		this.trayMenu.Items.AddRange(new ToolStripItem[] { this.trayMenuItem1, this.trayMenuItem2 });
+		this.notifyIcon.ContextMenuStrip = this.trayMenu;
+		this.notifyIcon.Icon = this.Icon;
+		this.notifyIcon.Text = Application.ProductName;
+		this.notifyIcon.Visible = true;
+		this.notifyIcon.MouseClick += this.notifyIcon_MouseClick;
+		this.toolStrip.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripButton2, this.toolStripButton3, this.toolStripButton4, this.toolStripSeparator1, this.toolStripButton5, this.toolStripButton6, this.toolStripButton7, this.toolStripButton8, this.toolStripSeparator2, this.toolStripButton9, this.toolStripSeparator3, this.toolStripDropDownButton1, this.toolStripDropDownButton2, this.toolStripSeparator4, this.toolStripButton10, this.toolStripButton11, this.toolStripSeparator5, this.toolStripButton12, this.toolStripButton13 });
+		this.toolStrip.MouseDown += this.toolStrip_MouseDown;
+		this.toolStrip.MouseMove += this.toolStrip_MouseMove;
+		this.toolStrip.MouseUp += this.toolStrip_MouseUp;
+		this.timer1.Interval = 10;
+		this.timer1.Tick += this.timer1_Tick;
+		this.timer2.Tick += this.timer2_Tick;
+		this.delayTimer.Interval = 100;
+		this.delayTimer.Tick += this.delayTimer_Tick;
+		this.tabMenu.Items.AddRange(new ToolStripItem[] { this.tabMenuItem1, this.tabMenuItem2, this.tabMenuSeparator1, this.tabMenuItem3, this.tabMenuItem4, this.tabMenuItem5, this.tabMenuSeparator2, this.tabMenuItem6 });
+		this.tabMenu.Opening += this.tabMenu_Opening;
+		this.tabControl.ContextMenuStrip = this.tabMenu;
+		this.tabControl.Dock = DockStyle.Fill;
+		this.tabControl.Font = this.tabFont;
+		this.tabControl.SelectedIndexChanged += this.tabControl_SelectedIndexChanged;
+		this.ClientSize = new Size(325, 300);
+		this.ControlBox = false;
+		this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+		this.KeyPreview = true;
+		this.Name = "MainForm";
+		this.ShowInTaskbar = false;
+		this.StartPosition = FormStartPosition.Manual;
+		this.Controls.Add(this.tabControl);
+		this.Controls.Add(this.toolStrip);
+		this.Activated += this.MainForm_Activated;
+		this.FormClosing += this.MainForm_FormClosing;
+		this.KeyDown += this.MainForm_KeyDown;
+		this.Load += this.MainForm_Load;
+		this.ResizeEnd += this.MainForm_ResizeEnd;
+	}
+}
