@@ -15,10 +15,10 @@ public sealed partial class InfoForm
 		this.linkLabel1.LinkClicked += this.linkLabel1_LinkClicked;
 		this.linkLabel2 = new LinkLabel { AutoSize = true, Location = new Point(140, 96), Text = "About..." };
 		this.linkLabel2.LinkClicked += this.linkLabel2_LinkClicked;
-		this.button1 = new Button { Location = new Point(261, 124), Size = new Size(75, 23), Text = "OK" };
+		this.button1 = new Button { Location = new Point(293, 124), Size = new Size(75, 23), Text = "OK" };
 		this.button1.Click += this.button1_Click;
 		this.AcceptButton = this.button1;
-		this.ClientSize = new Size(348, 158);
+		this.ClientSize = new Size(380, 158);
 		this.Controls.AddRange(new Control[] { this.pictureBox1, this.label1, this.pictureBox2, this.label2, this.linkLabel1, this.linkLabel2, this.button1 });
 		this.FormBorderStyle = FormBorderStyle.FixedDialog;
 		this.MaximizeBox = false;

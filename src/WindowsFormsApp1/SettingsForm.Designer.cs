@@ -17,7 +17,8 @@ public sealed partial class SettingsForm
 		this.toolStripSeparator3 = new ToolStripSeparator();
 		this.toolStripSeparator4 = new ToolStripSeparator();
 		this.toolStripSeparator5 = new ToolStripSeparator();
-		this.toolStrip = new ToolStrip(this.toolStripSeparator1, this.toolStripButton1, this.toolStripSeparator2, this.toolStripButton2, this.toolStripSeparator3, this.toolStripButton3, this.toolStripSeparator4, this.toolStripButton4, this.toolStripSeparator5);
+		this.toolStrip = new ToolStrip();
+		this.toolStrip.Items.AddRange(new ToolStripItem[] { this.toolStripSeparator1, this.toolStripButton1, this.toolStripSeparator2, this.toolStripButton2, this.toolStripSeparator3, this.toolStripButton3, this.toolStripSeparator4, this.toolStripButton4, this.toolStripSeparator5 });
 		this.toolStrip.ImageList = this.imageList;
 		this.checkBox1 = new CheckBox { AutoSize = true, Location = new Point(12, 24), Text = "Esc hides the window" };
 		this.checkBox2 = new CheckBox { AutoSize = true, Location = new Point(12, 48), Text = "Always on top" };
