@@ -7,13 +7,13 @@ using System.Runtime.CompilerServices;
 
 [DebuggerNonUserCode]
 [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-internal sealed class Resources2
+internal sealed class Resources
 {
 	private static CultureInfo culture;
 
 	private static ResourceManager resourceManager;
 
-	internal Resources2()
+	internal Resources()
 	{
 	}
 
@@ -31,7 +31,7 @@ internal sealed class Resources2
 	{
 		if (object.ReferenceEquals(resourceManager, null))
 		{
-			ResourceManager manager = new ResourceManager(StringResolver.GetString(543507523), typeof(Resources2).Assembly);
+			ResourceManager manager = new ResourceManager(StringResolver.GetString(543507523), typeof(Resources).Assembly);
 			resourceManager = manager;
 		}
 		return resourceManager;
