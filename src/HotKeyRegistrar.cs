@@ -5,16 +5,16 @@ using System.Windows.Forms;
 internal sealed class HotKeyRegistrar
 {
 	[DllImport("user32", EntryPoint = "RegisterHotKey", SetLastError = true)]
-	private static extern int RegisterHotKey(IntPtr p0, int p1, int p2, int p3);
+	private static extern int RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vk);
 
 	[DllImport("user32", EntryPoint = "UnregisterHotKey", SetLastError = true)]
-	private static extern int UnregisterHotKey(IntPtr p0, int p1);
+	private static extern int UnregisterHotKey(IntPtr hWnd, int id);
 
 	[DllImport("kernel32", EntryPoint = "GlobalAddAtom", SetLastError = true)]
-	private static extern short GlobalAddAtom(string p0);
+	private static extern short GlobalAddAtom(string lpString);
 
 	[DllImport("kernel32", EntryPoint = "GlobalDeleteAtom", SetLastError = true)]
-	private static extern short GlobalDeleteAtom(short p0);
+	private static extern short GlobalDeleteAtom(short nAtom);
 
 	private short atom;
 
@@ -22,9 +22,8 @@ internal sealed class HotKeyRegistrar
 	{
 		try
 		{
-			string atomName;
 			int threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-			atomName = threadId.ToString(StringResolver.GetString(543507569)) + form.Name;
+			string atomName = threadId.ToString(StringResolver.GetString(543507569)) + form.Name;
 			atom = GlobalAddAtom(atomName);
 			if (atom == 0)
 			{
