@@ -24,9 +24,9 @@ namespace PopupPad.Entities
 		{
 		}
 
-		public Pad(string Text, int backColour, int textColour, string fontName, float fontSize, bool fontBold, bool fontItalic)
+		public Pad(string text, int backColour, int textColour, string fontName, float fontSize, bool fontBold, bool fontItalic)
 		{
-			text = Text;
+			this.text = text;
 			this.backColour = backColour;
 			this.textColour = textColour;
 			this.fontName = fontName;
