@@ -91,9 +91,9 @@ public sealed partial class MainForm : Form
 
 	private PadTabControl tabControl;
 
-	private Point dragStart = default(Point);
+	private Point dragStart;
 
-	private Point dragOrigin = default(Point);
+	private Point dragOrigin;
 
 	private readonly static string dataFolder;
 
@@ -134,13 +134,7 @@ public sealed partial class MainForm : Form
 
 	static MainForm()
 	{
-		string[] array = new string[5];
-		array[0] = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-		array[1] = StringResolver.GetString(543508483);
-		array[2] = Application.CompanyName;
-		array[3] = StringResolver.GetString(543508483);
-		array[4] = Application.ProductName;
-		MainForm.dataFolder = string.Concat(array);
+		MainForm.dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + StringResolver.GetString(543508483) + Application.CompanyName + StringResolver.GetString(543508483) + Application.ProductName;
 		MainForm.padsPath = MainForm.dataFolder + StringResolver.GetString(543508491);
 		MainForm.settingsPath = MainForm.dataFolder + StringResolver.GetString(543508507);
 	}

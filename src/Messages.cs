@@ -21,8 +21,7 @@ internal sealed class Messages
 	{
 		if (object.ReferenceEquals(resourceManager, null))
 		{
-			ResourceManager manager = new ResourceManager(StringResolver.GetString(543507894), typeof(Messages).Assembly);
-			resourceManager = manager;
+			resourceManager = new ResourceManager(StringResolver.GetString(543507894), typeof(Messages).Assembly);
 		}
 		return resourceManager;
 	}

@@ -31,8 +31,7 @@ internal sealed class Resources
 	{
 		if (object.ReferenceEquals(resourceManager, null))
 		{
-			ResourceManager manager = new ResourceManager(StringResolver.GetString(543507523), typeof(Resources).Assembly);
-			resourceManager = manager;
+			resourceManager = new ResourceManager(StringResolver.GetString(543507523), typeof(Resources).Assembly);
 		}
 		return resourceManager;
 	}

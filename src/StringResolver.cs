@@ -48,11 +48,9 @@ internal static class StringResolver
 				}
 				else
 				{
-					sharedKey = reader.ReadBytes((int)header);
+					sharedKey = reader.ReadBytes(header);
 				}
-				Assembly owner = assembly;
-				AssemblyName name = owner.GetName();
-				publicKeyToken = name.GetPublicKeyToken();
+				publicKeyToken = assembly.GetName().GetPublicKeyToken();
 				if (publicKeyToken != null && publicKeyToken.Length == 0)
 				{
 					publicKeyToken = null;
@@ -68,7 +66,7 @@ internal static class StringResolver
 			else
 			{
 				short length = (keyLength == -1) ? (short)(reader.ReadInt16() ^ 8682 ^ offset) : keyLength;
-				key = ((length == 0) ? null : reader.ReadBytes((int)length));
+				key = ((length == 0) ? null : reader.ReadBytes(length));
 			}
 			int size = reader.ReadInt32() ^ offset ^ 2117224574;
 			bool isAnsi = (size & 0x80000000u) != 0;
